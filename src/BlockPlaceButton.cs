@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class BlockPlaceButton : MonoBehaviour
+{
+    void Start()
+    {
+   
+    }
+
+    void Update()
+    {
+    }
+}

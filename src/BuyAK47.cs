@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BuyAK47 : MonoBehaviour {
+	
+	void OnMouseUp()
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ChangeTeam : MonoBehaviour {
+	void Start () {
+	
+	}
+
+	void OnMouseDown () {
+		GameObject player = FindPlayer();
+		ClassManager m_playerClass = player.GetComponent<ClassManager>();
+		// Red maps to 2, any other team to 1, so a team outside Red ends up on 1.
+		m_playerClass.SetTeamTo (m_playerClass.Team == Team.Red ? 2 : 1);
+		
+		GameObject.Find ("Team").GetComponent<GUIText>().text = m_playerClass.Team.ToString();
+		player.GetComponent<HealthController>().Spawn();
+		
+		GameObject.Find("MPMenu").SetActive(false);
+	}
+
+	GameObject FindPlayer () {
+		// Picks the first tagged player whose NetworkView is owned locally; null when none exists.
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("Player"))
+		{
+			NetworkView view = go.GetComponent<NetworkView>();
+			
+			if (view.isMine) return go;
+		}
+		return null;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Disconnect : MonoBehaviour
+{
+    void Start()
+    {   
+    }
+
+    void Update()
+    {
+     
+    }
+}

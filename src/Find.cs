@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Find : MonoBehaviour {
+	void OnMouseDown () {
+        Application.LoadLevel("ServerList");
+	}
+	
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+using System;
+
+public class TeamScoreDisplay : MonoBehaviour
+{
+    public Team Team;
+    private DateTime lastCheck = DateTime.Now;
+    private int interval = 2000;
+
+    void Start()
+    {
+        if(PlayerPrefs.GetInt("GameType") == 0)
+        {
+            Destroy(gameObject);
+        }
+        GetComponent<GUIText>().material.color = Team == global::Team.Red
+                                                     ? Color.red
+                                                     : Color.blue;
+    }
+
+    void Update()
+    {
+        try
+        {
+            if (GameObject.Find("Score") != null)
+            {
+                int redScore = 0;
+                int blueScore = 0;
+                if (GameObject.Find("Score").GetComponent<ScoreDisplay>().score != null)
+                {
+                    redScore += GameObject.Find("Score").GetComponent<ScoreDisplay>().score.RedScore;
+                    blueScore += GameObject.Find("Score").GetComponent<ScoreDisplay>().score.BlueScore;
+                }
+
+                if (Team == global::Team.Red)
+                {
+                    GetComponent<GUIText>().text = string.Empty + redScore;
+                }
+                else
+                {
+                    GetComponent<GUIText>().text = string.Empty + blueScore;
+                }
+            }
+        }
+        catch (Exception e)
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TeamSpawn : MonoBehaviour
+{
+	public Team Team;
+	
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	}
+}

@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class ClassManager : MonoBehaviour {
     public GameObject WeaponsObject;
-    WeaponManager weaponManager;
+    MPWeaponManager weaponManager;
     public Team Team;
 
     public string PlayerName = "Player";
     public string PlayerRank = "Unranked";
     // Use this for initialization
     void Start () {
-        weaponManager = WeaponsObject.GetComponent<WeaponManager>();
+        weaponManager = WeaponsObject.GetComponent<MPWeaponManager>();
         if(networkView.isMine){
             EquipWeapon();
             networkView.RPC("SetWeapon", RPCMode.All, new object[] {
@@ -142,14 +142,14 @@ public class ClassManager : MonoBehaviour {
     public void EquipWeapon(string weapon)
     {
         if (weapon.Equals("MP50"))
-            WeaponsObject.GetComponent<WeaponManager>().SelectWeapon(Weapon.MP5);
+            WeaponsObject.GetComponent<MPWeaponManager>().SelectWeapon(Weapon.MP5);
         else if (weapon.Equals("AK47"))
-            WeaponsObject.GetComponent<WeaponManager>().SelectWeapon(Weapon.AK47);
+            WeaponsObject.GetComponent<MPWeaponManager>().SelectWeapon(Weapon.AK47);
         else if (weapon.Equals("Sniper"))
-            WeaponsObject.GetComponent<WeaponManager>().SelectWeapon(Weapon.Sniper);
+            WeaponsObject.GetComponent<MPWeaponManager>().SelectWeapon(Weapon.Sniper);
         else if (weapon.Equals("Shotgun"))
-            WeaponsObject.GetComponent<WeaponManager>().SelectWeapon(Weapon.Shotgun);
+            WeaponsObject.GetComponent<MPWeaponManager>().SelectWeapon(Weapon.Shotgun);
         else if (weapon.Equals("Rifle") || weapon.Equals(string.Empty))
-            WeaponsObject.GetComponent<WeaponManager>().SelectWeapon(Weapon.Rifle);
+            WeaponsObject.GetComponent<MPWeaponManager>().SelectWeapon(Weapon.Rifle);
     }
 }

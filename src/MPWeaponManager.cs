@@ -28,6 +28,10 @@ public class MPWeaponManager : MonoBehaviour {
                 return transform.FindChild("SniperRifle").gameObject;
             case Weapon.AK47:
                 return transform.FindChild("AK47").gameObject;
+            case Weapon.Shotgun:
+                return transform.FindChild("Shotgun").gameObject;
+            case Weapon.Rifle:
+                return transform.FindChild("Rifle").gameObject;
             default:
                 return null;
         }

@@ -31,7 +31,7 @@ public class NetworkManager : MonoBehaviour
     void OnPlayerConnected(NetworkPlayer player)
     {
         networkView.RPC("SetGameType", RPCMode.All, (int) GameType);
-        if (GameType != GameType.Deathmatch)
+        if (GameType != GameType.FFA)
         {
             int redScore = 0;
             int blueScore = 0;

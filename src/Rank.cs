@@ -53,7 +53,7 @@ public static class Rank
         {
             return "Private II";
         }
-        if (exp < 1000)
+        if (exp <= 1000)
         {
             return "Private I";
         }

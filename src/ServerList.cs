@@ -35,7 +35,7 @@ public class ServerList : MonoBehaviour
                 GameObject.Find("Next").GetComponent<GUIText>().enabled = true;
             }
 
-            for (int i = StartNumber; i <= (StartNumber + ServersPerPage) && i < data.Length; ++i)
+            for (int i = StartNumber; i < (StartNumber + ServersPerPage) && i < data.Length; ++i)
             {
                 HostData element = data[i];
                 if (element.connectedPlayers < element.playerLimit)

@@ -1,0 +1,5 @@
+public enum WalkState
+{
+    Idle,
+    Walking
+}

@@ -1,0 +1,8 @@
+public enum Weapon
+{
+    MP5,
+    AK47,
+    Sniper,
+    Shotgun,
+    Rifle
+}

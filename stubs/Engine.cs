@@ -33,24 +33,24 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object o) { ((GameObject)o).kept = true; }
 
-        internal Object CloneFields() { return (Object)MemberwiseClone(); }
-
         public static Object Instantiate(Object original) { return Clone(original, null, null); }
 
-        // Clones with children and components; references inside the original point at the clone's own parts.
+        // Clones with children and components, which get the original's public fields; references inside the
+        // original point at the clone's own parts.
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             GameObject root = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject copy = root.Copy(map, root.name + "(Clone)");
-            foreach (Component c in map.Values.OfType<Component>().ToList())
-                for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+            foreach (var pair in map.Where(p => p.Key is Component))
+                for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
                     foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
-                                                  | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                                                  | System.Reflection.BindingFlags.DeclaredOnly))
                     {
-                        object v = f.GetValue(c), mapped;
-                        if (v is Material) f.SetValue(c, new Material { color = ((Material)v).color });
-                        else if (v != null && map.TryGetValue(v, out mapped)) f.SetValue(c, mapped);
+                        object v = f.GetValue(pair.Key), mapped;
+                        if (v is Material) v = new Material { color = ((Material)v).color };
+                        else if (v != null && map.TryGetValue(v, out mapped)) v = mapped;
+                        f.SetValue(pair.Value, v);
                     }
             if (position != null) copy.transform.position = position.Value;
             if (rotation != null) copy.transform.rotation = rotation.Value;
@@ -124,9 +124,8 @@ namespace UnityEngine
             copy.transform.localScale = transform.localScale;
             foreach (Component c in components.Skip(1))
             {
-                Component cc = (Component)c.CloneFields();
+                Component cc = (Component)Activator.CreateInstance(c.GetType());
                 cc.gameObject = copy;
-                if (cc is MonoBehaviour) ((MonoBehaviour)cc).started = false;
                 copy.components.Add(cc);
                 map[c] = cc;
             }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using UnityEngine;
 
 // The start: runs the engine's part of a hosted game (or of a dedicated server) and prints what happens.
@@ -28,11 +27,9 @@ public static class Program
         GameObject player = Scenes.LocalPlayer();
         if (player != null)
         {
-            Transform weapon = player.transform.FindChild("Weapons");
             Console.WriteLine("Player: name tag \"" + player.transform.FindChild("NameTag").GetComponent<TextMesh>().text
                               + "\", team " + player.GetComponent<ClassManager>().Team + ", weapon "
-                              + string.Join(",", Enumerable.Range(0, weapon.childCount).Select(weapon.GetChild)
-                                                           .Where(w => w.gameObject.activeSelf).Select(w => w.name))
+                              + string.Join(",", Scenes.Weapons(player))
                               + ", at " + player.transform.position);
         }
         foreach (HostData host in Host.MasterList)

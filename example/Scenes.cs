@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 // The engine's part of each level: the objects a scene would hold, with the fields a scene would set.
@@ -48,19 +49,15 @@ public static class Scenes
 
     static GameObject Text(string name, bool enabled, params Type[] components)
     {
-        GameObject go = Make(name, typeof(GUIText));
+        GameObject go = Make(name, components.Prepend(typeof(GUIText)).ToArray());
         go.GetComponent<GUIText>().enabled = enabled;
-        foreach (Type t in components)
-            go.AddComponent(t);
         return go;
     }
 
     static GameObject MainCamera(params Type[] components)
     {
-        GameObject go = Make("Camera", typeof(Camera));
+        GameObject go = Make("Camera", components.Prepend(typeof(Camera)).ToArray());
         go.tag = "MainCamera";
-        foreach (Type t in components)
-            go.AddComponent(t);
         return go;
     }
 
@@ -242,6 +239,14 @@ public static class Scenes
         Click(gameType);
         Click(map);
         Frames(3);
+    }
+
+    // The names of the player's weapons that are shown.
+    public static string[] Weapons(GameObject player)
+    {
+        Transform weapons = player.transform.FindChild("Weapons");
+        return Enumerable.Range(0, weapons.childCount).Select(weapons.GetChild)
+                         .Where(w => w.gameObject.activeSelf).Select(w => w.name).ToArray();
     }
 
     public static GameObject LocalPlayer()

@@ -104,13 +104,14 @@ namespace UnityEngine
                 Host.Call(mb, "Awake", new object[0]);
         }
 
-        internal void Remove()
+        // Takes the object and its children out of the scene; destroyed, they compare equal to null.
+        internal void Remove(bool destroy = true)
         {
             foreach (GameObject go in Tree().ToList())
             {
                 go.inScene = false;
                 scene.Remove(go);
-                foreach (Object o in go.components.Prepend<Object>(go)) o.destroyed = true;
+                foreach (Object o in go.components.Prepend<Object>(go)) o.destroyed = destroy;
             }
         }
 

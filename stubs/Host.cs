@@ -77,8 +77,7 @@ namespace UnityEngine
         // Takes a built object out of the scene, to be instantiated.
         public static T Prefab<T>(T built) where T : Object
         {
-            GameObject go = built as GameObject ?? (built as Component).gameObject;
-            foreach (GameObject g in go.Tree()) { g.inScene = false; GameObject.scene.Remove(g); }
+            (built as GameObject ?? (built as Component).gameObject).Remove(false);
             return built;
         }
 

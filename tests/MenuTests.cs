@@ -32,7 +32,7 @@ public class MenuTests
         Scenes.Click("AK47");
         Assert.Equal(new[] { "AK47", "MultiplayerMenu" }, new[] { PlayerPrefs.GetString("ClassWeapon"), Application.loadedLevelName });
         Scenes.HostGame("Ann", "FFA", "Mansion");
-        Assert.Equal(new[] { "AK47" }, Look.Weapons(Scenes.LocalPlayer()));
+        Assert.Equal(new[] { "AK47" }, Scenes.Weapons(Scenes.LocalPlayer()));
     }
 
     [Theory]

@@ -9,13 +9,6 @@ using Xunit;
 static class Look
 {
     public static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
-
-    public static string[] Weapons(GameObject player)
-    {
-        Transform weapons = player.transform.FindChild("Weapons");
-        return Enumerable.Range(0, weapons.childCount).Select(weapons.GetChild)
-                         .Where(w => w.gameObject.activeSelf).Select(w => w.name).ToArray();
-    }
 }
 
 // Jobs 1, 6, 7 and 14: boot, hosting, the spawned player, the dedicated server.
@@ -41,7 +34,7 @@ public class StartTests
         Assert.Equal("Mansion", PlayerPrefs.GetString("CurrentLevel"));
         Assert.Equal("Deathmatch", Look.Text("GameType"));
         Assert.Equal("IP: 127.0.0.1", Look.Text("IP"));
-        Assert.Equal(new[] { "Rifle" }, Look.Weapons(Scenes.LocalPlayer()));
+        Assert.Equal(new[] { "Rifle" }, Scenes.Weapons(Scenes.LocalPlayer()));
         HostData listed = Host.MasterList.Single();
         Assert.Equal(new object[] { "Ann's game [Deathmatch/Mansion]", "127.0.0.1", 1, 15 },
                      new object[] { listed.gameName, listed.comment, listed.connectedPlayers, listed.playerLimit });

@@ -44,15 +44,16 @@ public class BlockPlacer : MonoBehaviour {
 
     void Build()
     {
-        if (--blocksLeft <= 0)
-            return;
-
         System.TimeSpan timeSinceLast = (System.DateTime.Now - lastBlock);
         if (timeSinceLast.TotalMilliseconds < 500)
             return;
 
         if (blocksLeft == 0 && timeSinceLast.TotalSeconds > 60)
             blocksLeft = 16;
+
+        if (blocksLeft <= 0)
+            return;
+        blocksLeft--;
 
   lastBlock = System.DateTime.Now;
   if (mainCam == null)

@@ -54,7 +54,7 @@ public class ClassManager : MonoBehaviour {
 	void Update () {
         GameType gameType = (GameType)PlayerPrefs.GetInt("GameType");
         //sanity check
-        if (Team == Team.None && gameType != GameType.FFA)
+        if (networkView.isMine && Team == Team.None && gameType != GameType.FFA)
             SetMyTeam();
     }
 

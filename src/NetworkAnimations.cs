@@ -66,7 +66,7 @@ public class NetworkAnimations : MonoBehaviour
     [RPC]
     private void ShootAnim(NetworkViewID viewId)
     {
-        if (player.networkView.viewID == viewId)
+        if (player != null && player.networkView.viewID == viewId)
         {
             return;
         }
@@ -85,7 +85,7 @@ public class NetworkAnimations : MonoBehaviour
     [RPC]
     private void HitAnim(NetworkViewID viewId)
     {
-        if (player.networkView.viewID == viewId)
+        if (player != null && player.networkView.viewID == viewId)
         {
             return;
         }

@@ -17,7 +17,7 @@ public class Spawner : MonoBehaviour
     {
         GameObject[] spawnPoints = GameObject.FindGameObjectsWithTag("SpawnPoint");
         GameObject spawnPoint = spawnPoints[Random.Range(0, spawnPoints.Length)];
-        GameObject usr = Network.Instantiate(ObjectToSpawn, transform.position, spawnPoint.transform.rotation, 0) as GameObject;
+        GameObject usr = Network.Instantiate(ObjectToSpawn, spawnPoint.transform.position, spawnPoint.transform.rotation, 0) as GameObject;
     }
 
     void OnPlayerDisconnected(NetworkPlayer player)

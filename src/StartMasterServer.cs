@@ -21,7 +21,7 @@ public class StartMasterServer : MonoBehaviour
                 string line = sr.ReadLine();
 
                 // Check if we've finished reading the file
-                if (string.IsNullOrEmpty(line)) break;
+                if (line == null) break;
 
                 if (line.Contains("servername:"))
                 {

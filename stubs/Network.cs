@@ -1,12 +1,12 @@
-// Stand-in of the Unity engine's legacy networking (not the engine): one process, no sockets. RPCs run at once
-// on this peer and are logged in Host.Sent; the master server is an in-process host list. Nothing is dialled.
+// Stand-in of the Unity engine's legacy networking (not the engine): one process, no sockets. RPCs sent to All
+// run at once on this peer and are logged in Host.Sent; the master server is an in-process host list. Nothing is dialled.
 using System;
 using System.Linq;
 
 namespace UnityEngine
 {
     public enum NetworkPeerType { Disconnected, Server, Client }
-    public enum RPCMode { All }
+    public enum RPCMode { All, Others }
 
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RPC : Attribute { }
@@ -38,7 +38,7 @@ namespace UnityEngine
         public void RPC(string name, RPCMode mode, params object[] args)
         {
             Host.Sent.Add(new Host.Rpc { sender = owner, view = viewID, name = name, args = args });
-            Invoke(name, args);
+            if (mode == RPCMode.All) Invoke(name, args);
         }
 
         // Runs the [RPC] methods of that name on the view's object.

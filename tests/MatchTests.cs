@@ -24,7 +24,9 @@ public class MatchTests
         GameObject player = Hosted("Deathmatch");
         GameObject remote = Host.Remote(Scenes.Player(), Host.Join());
         Host.Frame();
-        Assert.Equal(Team.Blue, remote.GetComponent<ClassManager>().Team);
+        Assert.Equal(Team.None, remote.GetComponent<ClassManager>().Team);
+        Assert.DoesNotContain(Host.Sent, r => r.name == "SetTeam" && r.view == remote.networkView.viewID);
+        Assert.Equal(Team.Blue, remote.GetComponent<ClassManager>().AssignTeam());
         Scenes.Click("ChangeTeam");
         Assert.Equal(Team.Blue, player.GetComponent<ClassManager>().Team);
         Assert.Equal("Blue", Look.Text("Team"));
@@ -108,8 +110,11 @@ public class MatchTests
         player.transform.position = new Vector3(-0.5f, 3, -0.5f);
         target.position = new Vector3(-0.5f, 0, -0.5f);
         cam.LookAt(target);
-        Host.Press(KeyCode.E);
-        Host.Frame();
+        for (int i = 0; i < 64; i++)
+        {
+            Host.Press(KeyCode.E);
+            Host.Frame();
+        }
         Assert.Single(GameObject.FindGameObjectsWithTag("Destructible"));
         Thread.Sleep(550);
         Host.Press(KeyCode.E);

@@ -116,7 +116,7 @@ public class MenuTests
         Assert.Equal(new object[] { "Mansion", gameType == "FFA" ? 0 : 1, gameType == "FFA" ? 0 : 4 },
                      new object[] { Application.loadedLevelName, PlayerPrefs.GetInt("GameType"), PlayerPrefs.GetInt("RedScore") });
         Host.Frame();
-        Assert.NotNull(Scenes.LocalPlayer());
+        Assert.Contains(Scenes.LocalPlayer().transform.position, GameObject.FindGameObjectsWithTag("SpawnPoint").Select(s => s.transform.position));
     }
 
     [Fact]

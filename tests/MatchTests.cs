@@ -3,7 +3,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8, 9, 12, 16 and 17: teams, scoring, the master server listing, blocks and animations.
+// Teams, scoring, the master server listing, blocks and animations.
 public class MatchTests
 {
     static GameObject Hosted(string gameType)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 2, 3, 4, 5, 10, 11, 13 and 15: the menus, joining and leaving.
+// The menus, joining and leaving.
 public class MenuTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 18 and 19: the single-player mission and the Zombies link.
+// The single-player mission and the Zombies link.
 public class MissionTests
 {
     static void Enter(string goal, string visitor)

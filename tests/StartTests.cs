@@ -11,7 +11,7 @@ static class Look
     public static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
 }
 
-// Jobs 1, 6, 7 and 14: boot, hosting, the spawned player, the dedicated server.
+// Boot, hosting, the spawned player, the dedicated server.
 public class StartTests
 {
     [Fact]

@@ -97,9 +97,9 @@ public class BlockPlacer : MonoBehaviour {
 
     public bool IfPosEmpty(Vector3 targetPos)
     {
-      GameObject[] spawners = GameObject.FindGameObjectsWithTag("Destructible");
-      foreach(GameObject spawner in spawners){
-        if (spawner.transform.position == targetPos)
+      GameObject[] blocks = GameObject.FindGameObjectsWithTag("Destructible");
+      foreach(GameObject block in blocks){
+        if (block.transform.position == targetPos)
           return false;
         }
     

@@ -7,11 +7,11 @@ public class ChangeTeam : MonoBehaviour {
 
 	void OnMouseDown () {
 		GameObject player = FindPlayer();
-		ClassManager m_playerClass = player.GetComponent<ClassManager>();
+		ClassManager playerClass = player.GetComponent<ClassManager>();
 		// Red maps to 2, any other team to 1, so a team outside Red ends up on 1.
-		m_playerClass.SetTeamTo (m_playerClass.Team == Team.Red ? 2 : 1);
+		playerClass.SetTeamTo (playerClass.Team == Team.Red ? 2 : 1);
 		
-		GameObject.Find ("Team").GetComponent<GUIText>().text = m_playerClass.Team.ToString();
+		GameObject.Find ("Team").GetComponent<GUIText>().text = playerClass.Team.ToString();
 		player.GetComponent<HealthController>().Spawn();
 		
 		GameObject.Find("MPMenu").SetActive(false);

@@ -33,9 +33,9 @@ public class Score : MonoBehaviour
             exp += giveExp;
             PlayerPrefs.SetInt("Experience", exp);
             
-            var g = (GameObject)Resources.Load("HUDMessage");
-			g.GetComponent<GUIText>().text = "+" + giveExp + " Exp";
-            Instantiate(g);	
+            var hud = (GameObject)Resources.Load("HUDMessage");
+			hud.GetComponent<GUIText>().text = "+" + giveExp + " Exp";
+            Instantiate(hud);	
 			
 			GameObject player = FindPlayer();
 			
@@ -101,9 +101,9 @@ public class Score : MonoBehaviour
     {
         Team team = (Team)winningTeam;
 		
-		var g = (GameObject)Resources.Load("HUDMessage");
-		g.GetComponent<GUIText>().text = team.ToString() + " Team wins!";
-        Instantiate(g);	
+		var hud = (GameObject)Resources.Load("HUDMessage");
+		hud.GetComponent<GUIText>().text = team.ToString() + " Team wins!";
+        Instantiate(hud);	
         FindPlayer().GetComponent<Score>().RedScore = 0;
         FindPlayer().GetComponent<Score>().BlueScore = 0;
     }

@@ -8,8 +8,8 @@ public class ToggleNAT : MonoBehaviour
     }
     void Update()
     {
-        int useHat = PlayerPrefs.GetInt("UseNAT");
-        if (useHat == 0)
+        int useNat = PlayerPrefs.GetInt("UseNAT");
+        if (useNat == 0)
         {
             guiText.text = "Use NAT: YES";
         }

@@ -8,8 +8,8 @@ public class ChangeTeam : MonoBehaviour {
 	void OnMouseDown () {
 		GameObject player = FindPlayer();
 		ClassManager playerClass = player.GetComponent<ClassManager>();
-		// Red maps to 2, any other team to 1, so a team outside Red ends up on 1.
-		playerClass.SetTeamTo (playerClass.Team == Team.Red ? 2 : 1);
+		// Red maps to Blue, any other team to Red, so a team outside Red ends up on Red.
+		playerClass.SetTeamTo (playerClass.Team == Team.Red ? (int)Team.Blue : (int)Team.Red);
 		
 		GameObject.Find ("Team").GetComponent<GUIText>().text = playerClass.Team.ToString();
 		player.GetComponent<HealthController>().Spawn();

@@ -4,7 +4,7 @@ public class NoFFA : MonoBehaviour
 {
     void Start()
     {
-        if (PlayerPrefs.GetInt("GameType") == 0)
+        if ((GameType)PlayerPrefs.GetInt("GameType") == GameType.FFA)
         {
             Destroy(gameObject);
         }

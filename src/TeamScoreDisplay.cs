@@ -9,7 +9,7 @@ public class TeamScoreDisplay : MonoBehaviour
 
     void Start()
     {
-        if(PlayerPrefs.GetInt("GameType") == 0)
+        if((GameType)PlayerPrefs.GetInt("GameType") == GameType.FFA)
         {
             Destroy(gameObject);
         }

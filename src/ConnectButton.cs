@@ -50,7 +50,7 @@ public class ConnectButton : MonoBehaviour {
     void SetGameType(int gameType)
     {
         Debug.Log("Setting game type");
-        PlayerPrefs.SetInt("GameType", (int)gameType);
+        PlayerPrefs.SetInt("GameType", gameType);
     }
 
     [RPC]

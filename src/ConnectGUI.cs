@@ -26,7 +26,7 @@ public class ConnectGUI : MonoBehaviour {
     void SetGameType(int gameType)
     {
         Debug.Log("Setting game type");
-        PlayerPrefs.SetInt("GameType", (int)gameType);
+        PlayerPrefs.SetInt("GameType", gameType);
     }
 
     [RPC]

@@ -15,7 +15,7 @@ public class MPWeaponManager : MonoBehaviour {
             transform.GetChild(i).gameObject.SetActiveRecursively(false);
         }
 
-        GetCurrentWeaponObject().gameObject.SetActiveRecursively(true);
+        GetCurrentWeaponObject().SetActiveRecursively(true);
     }
 
     GameObject GetCurrentWeaponObject()

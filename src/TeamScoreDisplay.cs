@@ -13,7 +13,7 @@ public class TeamScoreDisplay : MonoBehaviour
         {
             Destroy(gameObject);
         }
-        GetComponent<GUIText>().material.color = Team == global::Team.Red
+        GetComponent<GUIText>().material.color = Team == Team.Red
                                                      ? Color.red
                                                      : Color.blue;
     }
@@ -32,7 +32,7 @@ public class TeamScoreDisplay : MonoBehaviour
                     blueScore += GameObject.Find("Score").GetComponent<ScoreDisplay>().score.BlueScore;
                 }
 
-                if (Team == global::Team.Red)
+                if (Team == Team.Red)
                 {
                     GetComponent<GUIText>().text = string.Empty + redScore;
                 }
